@@ -143,3 +143,12 @@ public class MonthItem
 
     public WeekItem[] weeks;
 }
+
+[System.Serializable]
+public class YearItem
+{
+    public int yearNum;
+    public string yearName;
+
+    public MonthItem[] months;
+}

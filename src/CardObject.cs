@@ -1072,3 +1072,143 @@ public class Stats {
     [System.Xml.Serialization.XmlElement("Push")]
     public int Push;
 }
+
+/// <summary>
+/// The base of every card. The data files fill it through the XmlElement names; the images are
+/// looked up by CardNumber and never serialized.
+/// </summary>
+[System.Serializable]
+public class CardObject {
+    [System.Xml.Serialization.XmlElement("Name")]
+    public string name;
+    [System.Xml.Serialization.XmlElement("CardNumber")]
+    public int CardNumber;
+    [System.Xml.Serialization.XmlIgnore]
+    public CardType myCardType;
+    [System.Xml.Serialization.XmlElement("CashCost")]
+    public int cashCost;
+    [System.Xml.Serialization.XmlElement("TokenCost")]
+    public int tokenCost;
+    [System.Xml.Serialization.XmlElement("FlavorText")]
+    public string flavorText;
+
+    [NonSerialized, System.Xml.Serialization.XmlIgnore]
+    public Sprite frontImage;
+    [NonSerialized, System.Xml.Serialization.XmlIgnore]
+    public Sprite logoImage;
+    [NonSerialized, System.Xml.Serialization.XmlIgnore]
+    public Sprite headshotImage;
+
+    /// <summary>
+    /// A copy of the same type through the byte round trip. Cards without logo art keep no logo.
+    /// </summary>
+    public virtual CardObject Clone() {
+        CardObject temp = (CardObject)ByteArrayToObject(ObjectToByteArray(this));
+        temp.PostSerialize();
+        return temp;
+    }
+
+    public virtual CardObject CloneWithProgress(CardObject obj) {
+        return Clone();
+    }
+
+    public virtual int GetPlayCost() {
+        return 0;
+    }
+
+    public virtual void PostSerialize() {
+        frontImage = GamePlaySession.instance.GSI.cardFrontDict[CardNumber];
+        headshotImage = GamePlaySession.instance.GSI.cardHeadshotDict[CardNumber];
+        GamePlaySession.instance.GSI.cardLogoDict.TryGetValue(CardNumber, out logoImage);
+    }
+
+    public static byte[] ObjectToByteArray(object obj) {
+        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        using (System.IO.MemoryStream ms = new System.IO.MemoryStream()) {
+            bf.Serialize(ms, obj);
+            return ms.ToArray();
+        }
+    }
+
+    public static object ByteArrayToObject(byte[] arrBytes) {
+        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        using (System.IO.MemoryStream ms = new System.IO.MemoryStream(arrBytes)) {
+            return bf.Deserialize(ms);
+        }
+    }
+}
+
+/// <summary>
+/// Manager, Tag Team, Feud and Sponsor cards; the card type follows cardClass.
+/// </summary>
+[System.Serializable]
+public class FlavorCardObject : CardObject {
+    [System.Xml.Serialization.XmlElement("Bonuses")]
+    public Bonuses bonuses;
+    [System.Xml.Serialization.XmlElement("UnlockRequirements")]
+    public UnlockRequirements unlockRequirements;
+    [System.Xml.Serialization.XmlElement("Alignment")]
+    public string characterAlignment;
+    //"Sold in Shop" puts the card in the store
+    [System.Xml.Serialization.XmlElement("Requirements")]
+    public string requirements;
+
+    private string flavorClass;
+
+    //"Manager", "Tag Team", "Feud" or "Sponsor"
+    [System.Xml.Serialization.XmlElement("CardClass")]
+    public string cardClass {
+        get { return flavorClass; }
+        set {
+            flavorClass = value;
+            switch (value) {
+            case "Manager":
+                myCardType = CardType.MANAGER;
+                break;
+            case "Tag Team":
+                myCardType = CardType.TAG_TEAM;
+                break;
+            case "Feud":
+                myCardType = CardType.FEUD;
+                break;
+            case "Sponsor":
+                myCardType = CardType.SPONSOR;
+                break;
+            }
+        }
+    }
+}
+
+public enum CardType {
+    WRESTLER, MATCH, MIC_SPOT, SKIT, VENUE, MANAGER, TAG_TEAM, FEUD, SPONSOR, SHOP_COMMON, SHOP_UNCOMMON, SHOP_RARE
+}
+
+//the two wrestlers, by card number, that a tag team or feud card names
+[System.Serializable]
+public class UnlockRequirements {
+    public int CardA;
+    public int CardB;
+}
+
+//one line of a segment's result: what added to a rating, and for whom
+[System.Serializable]
+public class ResultBonus {
+    public BonusType type;
+    public int value;
+    public int cardNumber;
+    public int wrestlerNum;
+    public bool favGood;
+}
+
+public enum BonusType {
+    Flavor, Wrestler, GoodBadMatch, MatchFlavor
+}
+
+//a bonus the session adds to every wrestler it clones
+[System.Serializable]
+public class BonusValue {
+    public enum BonusType { MIC, POP, SKILL }
+
+    public BonusType bType;
+    public int value;
+}

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using MiniJSON;
-using P31RestKit;
-using P31RestKit.MiniJSON;
 
 /// <summary>
 /// Shows one booked match on the weekly show screen: a title line plus the two wrestlers held in

@@ -3,9 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 
-using MiniJSON;
-using P31RestKit;
-using P31RestKit.MiniJSON;
 
 /// <summary>
 /// Result row for a mic spot: headshots and MIC gains for up to five wrestlers, a star fill, and

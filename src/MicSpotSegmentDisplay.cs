@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using MiniJSON;
-using P31RestKit;
-using P31RestKit.MiniJSON;
 
 /// <summary>
 /// Shows a booked mic spot: the mic spot card's name from slot 0 and up to five wrestlers from

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using MiniJSON;
-using P31RestKit;
-using P31RestKit.MiniJSON;
 
 public class SegmentDisplay : MonoBehaviour {
 

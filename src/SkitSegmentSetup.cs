@@ -5,7 +5,6 @@ using System;
 
 using UnityEngine.UI;
 
-using P31;
 
 public class SkitSegmentSetup : SegmentSetup
 {

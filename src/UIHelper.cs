@@ -1,0 +1,7 @@
+using UnityEngine;
+
+//shared UI settings, on the "UIManager" object
+public class UIHelper : MonoBehaviour {
+
+	public Font gameFont;
+}
