@@ -31,12 +31,12 @@ public class CardViewBackVenue : CardViewBack
         capacityText.text = "" + venueCard.capacity;
         flavorText.text = venueCard.flavorText;
 
-        // "REG" shows "Non-P4Vs"; any other value falls through to "All".
+        // "REG" shows "Non-P4Vs", "P4V" shows "P4V"; any other value falls through to "All".
         if (venueCard.venueLimit == "REG")
         {
             usageType.text = "Non-P4Vs";
         }
-        else if (venueCard.venueLimit == "REG")
+        else if (venueCard.venueLimit == "P4V")
         {
             usageType.text = "P4V";
         }

@@ -114,7 +114,7 @@ namespace UnityEngine
             if (depth > 7) { return; }
             foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.IsNotSerialized || f.IsInitOnly || f.GetValue(target) != null) { continue; }
+                if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(target) != null) { continue; }
                 object value = DefaultFor(f.FieldType);
                 if (value == null) { continue; }
                 if (!(value is string) && !(value is Array) && !(value is IList)) { SetSerializedDefaults(value, depth + 1); }
