@@ -26,8 +26,8 @@ public static partial class MainScene
         DatePanel date = Add<DatePanel>(panel.gameObject, "DatePanel");
         date.yearText = Label(date.gameObject, "Year");
         date.monthText = Label(date.gameObject, "Month");
-        Press(date.gameObject, "NextMonth", date.NextMonth);
-        Press(date.gameObject, "PrevMonth", date.PrevMonth);
+        Press(date.gameObject, "NextMonth", date.NextMonth).onClick.AddListener(calendar.CheckWeekButtons);
+        Press(date.gameObject, "PrevMonth", date.PrevMonth).onClick.AddListener(calendar.CheckWeekButtons);
         calendar.datePanel = date;
 
         calendar.weekDisplays = new WeekDisplay[5];

@@ -50,7 +50,7 @@ public static partial class MainScene
             setup.selectors[i] = selector;
         }
         setup.bookItButton = Press(panel.gameObject, name + "BookIt", setup.BookSegment);
-        Press(panel.gameObject, name + "Reset", setup.ResetSegment);
+        Press(panel.gameObject, name + "Reset", setup.ResetSegment).onClick.AddListener(setup.ReturnToShow);
         Press(panel.gameObject, name + "Back", setup.ReturnToShow);
         setup.cardViewer = cardSelect;
         return panel;

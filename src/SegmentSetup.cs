@@ -206,7 +206,7 @@ public class SegmentSetup : MonoBehaviour {
 									playable = false;
 								}
 							}
-							else if (iSegment.titleMatchType == SegmentObject.TitleMatchType.TAGTEAM)
+							else if (iSegment.titleMatchType == SegmentObject.TitleMatchType.TAGTEAM || iSegment.titleMatchType == SegmentObject.TitleMatchType.FULL_TEAM)
 							{
 								// Both tag champions are checked; tagChampions must hold at least
 								// two entries when a tag title match is on the show.

@@ -19,6 +19,9 @@ public class ShowSetup : MonoBehaviour {
     public PopUpMessage teamUnlockMessage;
 
     private List<SegmentDisplay> activeDisplays = new List<SegmentDisplay>();
+    //each display's own setup button, put back when it shows another segment
+    private Dictionary<SegmentDisplay, string> setupTexts = new Dictionary<SegmentDisplay, string>();
+    private Dictionary<SegmentDisplay, ColorBlock> setupColors = new Dictionary<SegmentDisplay, ColorBlock>();
 
     public void OpenShowSetupPanel(WeekItem week)
     {
@@ -42,6 +45,13 @@ public class ShowSetup : MonoBehaviour {
                 {
                     display.showSetup = this;
                     display.segmentID = s;
+                    if (!setupTexts.ContainsKey(display))
+                    {
+                        setupTexts[display] = display.setupButtonText.text;
+                        setupColors[display] = display.setupButton.colors;
+                    }
+                    display.setupButtonText.text = setupTexts[display];
+                    display.setupButton.colors = setupColors[display];
                     display.gameObject.SetActive(true);
                     activeDisplays.Add(display);
                     break;

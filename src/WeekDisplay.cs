@@ -62,6 +62,8 @@ public class WeekDisplay : MonoBehaviour {
             }
             ShowSetup showSetupScreen = showSetupPanel.GetComponent<ShowSetup>();
             showSetupScreen.OpenShowSetupPanel(week);
+            // The setup panel stores the show, so its pop-up is cleared on the stored copy.
+            show = week.GetShow();
             openMenu = showSetupPanel; 
         }if(!show.showFinished && show.showPopUp != null && !string.IsNullOrEmpty(show.showPopUp.message) && !show.popUpClear && !GamePlaySession.instance.newGamePlus)
         {
