@@ -61,18 +61,18 @@ public class SegmentObject {
         case SegmentType.MIC_SPOT:
             MicSpotCardObject micSpot = (MicSpotCardObject)cards[0];
             team1 = GetWrestlers(1, 2, 3, 4, 5);
-            int[] micBefore = GetStats(team1, 0);
+            int[] micBefore = GetStats(team1, w => w.micCurrent);
             segmentRating = micSpot.RateMicSpot(team1, (FlavorCardObject)cards[6], out ratings, out bonuses);
             segmentPassed = micSpot.lastCheckPassed;
-            team1SkillChange = GetGains(micBefore, GetStats(team1, 0));
+            team1SkillChange = GetGains(micBefore, GetStats(team1, w => w.micCurrent));
             break;
         case SegmentType.SKIT:
             SkitCardObject skit = (SkitCardObject)cards[0];
             team1 = GetWrestlers(1, 2, 3, 4, 5);
-            int[] popBefore = GetStats(team1, 1);
+            int[] popBefore = GetStats(team1, w => w.popCurrent);
             segmentRating = skit.RateSkit(team1, (FlavorCardObject)cards[6], out ratings, out bonuses);
             segmentPassed = skit.lastCheckPassed;
-            team1SkillChange = GetGains(popBefore, GetStats(team1, 1));
+            team1SkillChange = GetGains(popBefore, GetStats(team1, w => w.popCurrent));
             break;
         case SegmentType.WRESTLING_MATCH:
             RunMatch(GetWrestlers(2), (FlavorCardObject)cards[3], GetWrestlers(4), (FlavorCardObject)cards[5]);
@@ -95,10 +95,10 @@ public class SegmentObject {
         int[] ratings;
         List<ResultBonus> bonuses;
         team1 = side1;
-        int[] skillBefore = GetStats(team1, 2);
+        int[] skillBefore = GetStats(team1, w => w.skillCurrent);
         segmentRating = match.RateMatch(favorite, underdog, (FlavorCardObject)cards[1], favFlavor, undFlavor, out ratings, out bonuses);
         segmentPassed = winner == side1;
-        team1SkillChange = GetGains(skillBefore, GetStats(team1, 2));
+        team1SkillChange = GetGains(skillBefore, GetStats(team1, w => w.skillCurrent));
     }
 
     WrestlerCardObject[] GetWrestlers(params int[] slots) {
@@ -111,11 +111,10 @@ public class SegmentObject {
         return wrestlers.ToArray();
     }
 
-    //stat 0 is MIC, 1 POP, 2 SKILL
-    static int[] GetStats(WrestlerCardObject[] wrestlers, int stat) {
+    static int[] GetStats(WrestlerCardObject[] wrestlers, System.Func<WrestlerCardObject, int> stat) {
         int[] stats = new int[wrestlers.Length];
         for (int i = 0; i < wrestlers.Length; i++) {
-            stats[i] = stat == 0 ? wrestlers[i].micCurrent : stat == 1 ? wrestlers[i].popCurrent : wrestlers[i].skillCurrent;
+            stats[i] = stat(wrestlers[i]);
         }
         return stats;
     }
