@@ -115,10 +115,15 @@ public class Host
         throw new ArgumentException(name + " has no method " + methodName + " with " + args.Length + " arguments");
     }
 
-    /// <summary>A number, a word, a card number for a card (the player's), an object's name for a component.</summary>
+    /// <summary>A number, a word, a card number for a card (the player's, else a copy of the data's), an object's name for a component.</summary>
     static object Convert(string arg, Type type)
     {
-        if (typeof(CardObject).IsAssignableFrom(type)) { return GamePlaySession.instance.CheckCard(int.Parse(arg)); }
+        if (typeof(CardObject).IsAssignableFrom(type))
+        {
+            CardObject card = GamePlaySession.instance.CheckCard(int.Parse(arg)) ?? GamePlaySession.instance.GSI.GetCard(int.Parse(arg))?.Clone();
+            if (card == null) { throw new ArgumentException("no card numbered " + arg); }
+            return card;
+        }
         if (type == typeof(GameObject)) { return FindObject(arg); }
         if (typeof(Component).IsAssignableFrom(type))
         {
@@ -147,6 +152,10 @@ public class Host
         {
             if (c is Text text && text.enabled) { output.WriteLine(text.name + ": " + text.text); }
             else if (c is Button button) { output.WriteLine(button.name + ": " + (button.interactable ? "on" : "off")); }
+            else if (c is CardSelector selector && selector.cards.Count > 0)
+            {
+                output.WriteLine(selector.name + ": " + string.Join(", ", selector.cards.Select(card => card.CardNumber + " " + card.name)));
+            }
             else if (c is Image image && image.sprite != null)
             {
                 output.WriteLine(image.name + ": " + image.sprite.name + (image.fillAmount < 1f ? " (fill " + image.fillAmount.ToString("0.00") + ")" : ""));

@@ -60,8 +60,8 @@ public static partial class MainScene
         setup.teamUnlockMessage = Message("A new tag team card unlocked!");
         setup.segmentDisplays = new SegmentDisplay[] {
             Display<MatchSegmentDisplay>(setupPanel, "Match1"), Display<MatchSegmentDisplay>(setupPanel, "Match2"),
-            Display<TagMatchSegmentDisplay>(setupPanel, "Tag1"), Display<TagMatchSegmentDisplay>(setupPanel, "Tag2"),
-            SpotDisplay<MicSpotSegmentDisplay>(setupPanel, "Mic1"), SpotDisplay<MicSpotSegmentDisplay>(setupPanel, "Mic2"),
+            Display<TagMatchSegmentDisplay>(setupPanel, "Tag1"),
+            SpotDisplay<MicSpotSegmentDisplay>(setupPanel, "Mic1"),
             SpotDisplay<SkitSegmentDisplay>(setupPanel, "Skit1")
         };
         setup.runShowButton = Press(setupPanel.gameObject, "RunShow", setup.RunShow);

@@ -12,7 +12,7 @@ public static partial class MainScene
         results.showName = Label(panel.gameObject, "ResultsShowName");
         results.showEarnings = Label(panel.gameObject, "ResultsEarnings");
         results.showRating = Picture(panel.gameObject, "ResultsRating", "stars");
-        results.micSpotResults = new[] { MicResult(panel, "MicResult1"), MicResult(panel, "MicResult2") };
+        results.micSpotResults = new[] { MicResult(panel, "MicResult1") };
         Press(panel.gameObject, "ResultsDone", uiManager.GoToCalendar);
     }
 

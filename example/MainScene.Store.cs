@@ -31,6 +31,7 @@ public static partial class MainScene
         StoreScreenScript screen = cards.AddComponent<StoreScreenScript>();
         page.storeCardScreen = screen;
         screen.swipeNode = Add<SwipeInteraction>(cards, "StoreSwipe");
+        screen.swipeNode.storeCardScreen = screen;
         screen.cardViewer = CardView(cards, "StoreCard");
         screen.placeholderCard = Add<PlaceholderCard>(cards, "StorePlaceholder");
         screen.placeholderCard.commonMessage = "No common cards left for now";

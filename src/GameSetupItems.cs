@@ -16,17 +16,11 @@ public class GameSetupItems : MonoBehaviour {
     public int titleChampionID;
     public int[] tagChampionIDs;
 
-    [System.NonSerialized]
     public CardCollection<WrestlerCardObject> wrestlers;
-    [System.NonSerialized]
     public CardCollection<MatchCardObject> matches;
-    [System.NonSerialized]
     public CardCollection<MicSpotCardObject> micSpots;
-    [System.NonSerialized]
     public CardCollection<SkitCardObject> skits;
-    [System.NonSerialized]
     public CardCollection<FlavorCardObject> flavors;
-    [System.NonSerialized]
     public CardCollection<VenueCardObject> venues;
 
     public Dictionary<int, Sprite> cardFrontDict = new Dictionary<int, Sprite>();

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-
 /// <summary>
 /// Shows one booked match on the weekly show screen: a title line plus the two wrestlers held in
 /// card slots 2 and 4.

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 
-
 /// <summary>
 /// Result row for a mic spot: headshots and MIC gains for up to five wrestlers, a star fill, and
 /// the pass or fail story text with names filled in.

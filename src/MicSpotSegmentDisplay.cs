@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-
 /// <summary>
 /// Shows a booked mic spot: the mic spot card's name from slot 0 and up to five wrestlers from
 /// slots 1 to 5.

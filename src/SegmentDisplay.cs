@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-
 public class SegmentDisplay : MonoBehaviour {
 
     public ShowSetup showSetup;

@@ -5,7 +5,6 @@ using System;
 
 using UnityEngine.UI;
 
-
 public class SkitSegmentSetup : SegmentSetup
 {
 	public SkitSegmentSetup(){}

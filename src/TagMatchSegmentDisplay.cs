@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
-
 /// <summary>
 /// Summary panel for a tag match; the two teams fill slots 2-3 and 5-6, shown in the name and
 /// headshot fields 1-2 and 3-4.

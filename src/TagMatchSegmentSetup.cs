@@ -5,7 +5,6 @@ using System;
 
 using UnityEngine.UI;
 
-
 /// <summary>
 /// Slot layout: 0 referee, 2-3 first team, 4 its flavor, 5-6 second team, 7 its flavor; slot 1 is
 /// also given a flavor button.

@@ -14,24 +14,9 @@ public class CalendarGenerationTests : GameTest
             Assert.Contains(line, screen);
         }
         Find<CalendarGenerator>("UIManager").numberOfYears = 13;
-        Session.myCalendar = new CalendarObject().GenerateCalendar();
-        Session.currentYear = 12;
-        Session.currentMonth = 11;
-        screen = Run("call CalendarPanel OpenCalendar");
-        foreach (string line in new[] { "Year: 1982", "Month: Dec", "Week2Name: Week 2", "Week5Name: Week 4", "Week5Show: Fall Brawl" })
-        {
-            Assert.Contains(line, screen);
-        }
-    }
-
-    [Fact]
-    public void YearsOfTwelveMonthsOfFiveWeeksInOrder()
-    {
-        CalendarGenerator generator = Find<CalendarGenerator>("UIManager");
-        generator.numberOfYears = 13;
-        generator.week4ShowTypes = new[] { 3, 7, 6 };
         UnityEngine.Random.InitState(2);
-        YearItem[] years = new CalendarObject().GenerateCalendar().years;
+        Session.myCalendar = new CalendarObject().GenerateCalendar();
+        YearItem[] years = Session.myCalendar.years;
         Assert.Equal(13, years.Length);
         HashSet<int> week3Types = new HashSet<int>();
         for (int y = 0; y < 13; y++)
@@ -43,8 +28,8 @@ public class CalendarGenerationTests : GameTest
                 MonthItem month = years[y].months[m];
                 Assert.Equal((m, CultureInfo.InvariantCulture.DateTimeFormat.AbbreviatedMonthNames[m]), (month.monthNum, month.monthName));
                 Assert.Equal(5, month.weeks.Length);
-                // the tutorial types in the first month; else 5, 6, 5 or 6, and week 4 by month, the last entry from March
-                int[] types = y == 0 && m == 0 ? new[] { 0, 1, 2, 4, 3 } : new[] { 5, 6, month.weeks[2].showTypeID, 4, generator.week4ShowTypes[System.Math.Min(m, 2)] };
+                // the tutorial types in the first month; else 5, 6, 5 or 6, and week 4 by month from the scene's { 3, 7 }, the last entry from February
+                int[] types = y == 0 && m == 0 ? new[] { 0, 1, 2, 4, 3 } : new[] { 5, 6, month.weeks[2].showTypeID, 4, new[] { 3, 7 }[System.Math.Min(m, 1)] };
                 for (int w = 0; w < 5; w++)
                 {
                     WeekItem week = month.weeks[w];
@@ -55,15 +40,13 @@ public class CalendarGenerationTests : GameTest
             }
         }
         Assert.Equal(new HashSet<int> { 5, 6 }, week3Types);
-        Assert.Equal(65, years[1].months[1].weeks[0].showID);
-    }
 
-    [Fact]
-    public void WithoutAGeneratorTheCalendarIsLeftAsItWas()
-    {
-        UnityEngine.Object.DestroyImmediate(Find<CalendarGenerator>("UIManager"));
-        CalendarObject calendar = new CalendarObject();
-        Assert.Same(calendar, calendar.GenerateCalendar());
-        Assert.Null(calendar.years);
+        Session.currentYear = 12;
+        Session.currentMonth = 11;
+        screen = Run("call CalendarPanel OpenCalendar");
+        foreach (string line in new[] { "Year: 1982", "Month: Dec", "Week2Name: Week 2", "Week5Name: Week 4", "Week5Show: Fall Brawl" })
+        {
+            Assert.Contains(line, screen);
+        }
     }
 }

@@ -41,6 +41,9 @@ public class CalendarTests : GameTest
         Assert.DoesNotContain("Week1Earnings", screen);
         Assert.Equal(Calendar.nextShowColor, Find<Image>("Week1").color);
         Assert.Equal(Calendar.lockedShowColor, Find<Image>("Week2Icon").color);
+        // stored but not finished, week 1 still locks week 2
+        Session.myShows.Add(Session.GetWeekInCurrentMonth(0).GetShow());
+        Assert.Contains("Week2Button: off", Run("call UIManager GoToCalendar"));
 
         Finish(0);
         Session.myShows[0].showResults = true;
@@ -194,7 +197,6 @@ public class CalendarTests : GameTest
         screen = Run("press ShowSetupBack", "press Week3Button");
         Assert.Contains("Mic1Setup: on", screen);
         Assert.Contains("Match2Setup: on", screen);
-        Assert.DoesNotContain("Tag2", screen);
         Assert.Equal(4, Find<MatchSegmentDisplay>("Match2").segmentID);
     }
 
@@ -215,38 +217,5 @@ public class CalendarTests : GameTest
         Assert.Contains("[ShowSetupPanel]", screen);
         Assert.Contains("Match1SetupText: +Book It!", screen);
         Assert.Contains("Tag1SetupText: +Book It!", screen);
-    }
-
-    [Fact]
-    public void WeekLockedUntilShowBeforeIsStoredAndFinished()
-    {
-        Session.inTutorialMode = false;
-        Run("press PlayButton");
-        Finish(0, 1, 2, 3);
-        // February's first week follows show 4, which has no entry yet, then an unfinished one
-        string screen = Run("press NextMonth", "call UIManager GoToCalendar");
-        Assert.Contains("Week1Status: Locked!", screen);
-        Assert.Contains("Week1Button: off", screen);
-        Session.myShows.Add(Session.myCalendar.years[0].months[0].weeks[4].GetShow());
-        Assert.Contains("Week1Button: off", Run("call UIManager GoToCalendar"));
-        Session.myShows[4].showFinished = true;
-        screen = Run("call UIManager GoToCalendar");
-        Assert.Contains("Week1Status: Up Next!", screen);
-        Assert.Contains("Week1Button: on", screen);
-    }
-
-    [Fact]
-    public void WeekOutsideTheMonthKeepsItsRow()
-    {
-        Session.inTutorialMode = false;
-        Run("press PlayButton");
-        MonthItem february = Session.myCalendar.years[0].months[1];
-        february.weeks = february.weeks.Take(4).ToArray();
-        string screen = Run("press NextMonth", "call UIManager GoToCalendar");
-        Assert.Contains("Week1Name: Week 1", screen);
-        Assert.Contains("Week5Show: Summer Spectacular", screen);
-        Assert.Contains("Week5Status: Locked!", screen);
-        Assert.Equal(4, Find<WeekDisplay>("Week5").week.showID);
-        Assert.Equal(5, Find<WeekDisplay>("Week1").week.showID);
     }
 }

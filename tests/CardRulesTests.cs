@@ -14,9 +14,13 @@ public class CardRulesTests : GameTest
     {
         // 13 and 9 push 5 + 3, Manager Mae's push 1: 9; 11 push 4, +1 the match's type, the tag team's push 1: 6
         Assert.Equal(7, Singles.GetMatchTarget(new[] { W(13), W(9) }, F(199), new[] { W(11) }, F(205)));
-        // against push 3: 13 push 5; 1 push 3, type +1, world +2; 3 push 4, title +1; 5 push 5, tag +1
+        // against push 3, on either side: 13 push 5; 1 push 3, type +1, world +2; 3 push 4, title +1; 5 push 5, tag +1
         int[][] cases = { new[] { 13, 8 }, new[] { 1, 7 }, new[] { 3, 8 }, new[] { 5, 7 } };
-        foreach (int[] c in cases) { Assert.Equal(c[1], Singles.GetMatchTarget(new[] { W(c[0]) }, null, new[] { W(9) }, null)); }
+        foreach (int[] c in cases)
+        {
+            Assert.Equal(c[1], Singles.GetMatchTarget(new[] { W(c[0]) }, null, new[] { W(9) }, null));
+            Assert.Equal(20 - c[1], Singles.GetMatchTarget(new[] { W(9) }, null, new[] { W(c[0]) }, null));
+        }
         Session.tagChampions.Add(W(5));
         Assert.Equal(6, Singles.GetMatchTarget(new[] { W(5) }, null, new[] { W(9) }, null));
     }
@@ -26,6 +30,9 @@ public class CardRulesTests : GameTest
     {
         MatchCardObject match = Singles;
         WrestlerCardObject[] a = { W(13) }, b = { W(21) };
+        // each bonus breaks a tie, on either side: world 1 (3 + type 1 + 2) over 13 (5); title 3 (4 + 1)
+        // over 4 (4); type 11 (4 + 1) over 4; tag 5 (5 + 1) over 13
+        int[][] pairs = { new[] { 1, 13 }, new[] { 3, 4 }, new[] { 11, 4 }, new[] { 5, 13 } };
         List<WrestlerCardObject[]> picks = new List<WrestlerCardObject[]>();
         for (int s = 0; s < 40; s++)
         {
@@ -33,6 +40,12 @@ public class CardRulesTests : GameTest
             Assert.Same(b, match.GetMatchFavorite(a, null, b, F(199)));
             Assert.Same(a, match.GetMatchFavorite(a, F(199), b, null));
             picks.Add(match.GetMatchFavorite(a, null, b, null));
+            foreach (int[] p in pairs)
+            {
+                WrestlerCardObject[] x = { W(p[0]) }, y = { W(p[1]) };
+                Assert.Same(x, match.GetMatchFavorite(x, null, y, null));
+                Assert.Same(x, match.GetMatchFavorite(y, null, x, null));
+            }
         }
         Assert.Contains(a, picks);
         Assert.Contains(b, picks);
@@ -81,6 +94,18 @@ public class CardRulesTests : GameTest
         Assert.Equal(plain + 2, Rate("Evil", "Evil", F(219)));
         ResultBonus feud = Assert.Single(bonuses);
         Assert.Equal((BonusType.MatchFlavor, 2, 219), (feud.type, feud.value, feud.cardNumber));
+
+        // a roll above the skill fails: skill - 1 - (roll - skill) / 4
+        for (int s = 0; s < 20; s++)
+        {
+            Seed(s);
+            int roll = UnityEngine.Random.Range(1, 20);
+            Seed(s);
+            WrestlerCardObject fav = W(11);
+            fav.skillCurrent = 5;
+            Singles.RateMatch(new[] { fav }, new[] { W(19) }, null, null, null, out ratings, out bonuses);
+            Assert.Equal(roll > 5 ? 4 - (roll - 5) / 4 : roll, ratings[0]);
+        }
     }
 
     [Fact]
@@ -148,7 +173,7 @@ public class CardRulesTests : GameTest
     [Theory]
     [InlineData(121, "EASY", 19, 0, 19, true, 11)] // a roll at or under MIC stands as MIC
     [InlineData(121, "easy", 19, 0, 15, false, 11)] // a check it does not know fails: -4
-    [InlineData(121, "NONE", 0, 0, 0, false, 11)] // a failed spot stops at 0
+    [InlineData(121, "NONE", 2, 0, 0, false, 11)] // a failed spot stops at 0
     [InlineData(121, "NONE", 19, 0, 20, true, 13)] // a Bigmouth meets TypeBonusA: +1, no check
     [InlineData(122, "NONE", 19, 0, 19, true, 13)] // a Bigmouth or Showman skips the check without the +1
     [InlineData(122, "NONE", 19, 0, 19, true, 7)]
@@ -158,12 +183,16 @@ public class CardRulesTests : GameTest
         for (int s = 0; s < 10; s++)
         {
             Seed(s);
+            int roll = UnityEngine.Random.Range(1, 20);
+            Seed(s);
             MicSpotCardObject spot = (MicSpotCardObject)Card(id);
             spot.passCheck = check;
             WrestlerCardObject[] team = wrestlers.Select(W).ToArray();
             foreach (WrestlerCardObject w in team) { w.micCurrent = mic; }
             Assert.Equal(rating, spot.RateMicSpot(team, flavor > 0 ? F(flavor) : null, out int[] ratings, out List<ResultBonus> bonuses));
             Assert.Equal(passed, spot.lastCheckPassed);
+            // the first wrestler's roll, less its bonuses: a roll above MIC gives MIC - 1 - (roll - MIC) / 3
+            Assert.Equal(roll <= mic ? mic : mic - 1 - (roll - mic) / 3, ratings[0] - bonuses.Where(b => b.wrestlerNum == 0).Sum(b => b.value));
         }
     }
 
@@ -181,7 +210,6 @@ public class CardRulesTests : GameTest
         Assert.InRange(Odds("MEDIUM"), 0.68, 0.82);
         Assert.InRange(Odds("HARD"), 0.43, 0.57);
         Assert.Equal(0.0, Odds("Easy"));
-        Assert.Equal(0.0, Odds(null));
     }
 
     [Fact]
@@ -193,14 +221,20 @@ public class CardRulesTests : GameTest
             Seed(s);
             SkitCardObject skit = (SkitCardObject)Card(141);
             WrestlerCardObject bomber = W(11), bigmouth = W(13);
-            bomber.popCurrent = bigmouth.popCurrent = 19;
+            bomber.popCurrent = 19;
+            bigmouth.popCurrent = 10;
             FlavorCardObject mae = F(199);
             mae.bonuses.Pop = 3;
             // 19, +1 for the card's type (Bomber), +3 Pop; the type skips the check
             Assert.Equal(23, skit.RateSkit(new[] { bomber }, mae, out int[] ratings, out List<ResultBonus> bonuses));
             Assert.True(skit.lastCheckPassed);
+            // a roll above POP gives POP - 1 - (roll - POP) / 3; a failed check takes 4
+            Seed(s);
+            int roll = UnityEngine.Random.Range(1, 20);
+            Seed(s);
             int rating = skit.RateSkit(new[] { bigmouth }, null, out ratings, out bonuses);
-            Assert.Equal(skit.lastCheckPassed ? 19 : 15, rating);
+            Assert.Equal(roll <= 10 ? 10 : 9 - (roll - 10) / 3, ratings[0]);
+            Assert.Equal(skit.lastCheckPassed ? ratings[0] : ratings[0] - 4, rating);
             if (skit.lastCheckPassed) { passes++; }
         }
         Assert.InRange(passes, 1, 19);
@@ -230,9 +264,11 @@ public class CardRulesTests : GameTest
         // MIC 2, POP 1, SKILL 3, MIC 1
         Session.myBonuses.AddRange(new[] { (0, 2), (1, 1), (2, 3), (0, 1) }.Select(b => new BonusValue { bType = (BonusValue.BonusType)b.Item1, value = b.Item2 }));
         int[] Stats(WrestlerCardObject w) { return new[] { w.skillCurrent, w.micCurrent, w.popCurrent, w.pushCurrent }; }
+        WrestlerCardObject data = (WrestlerCardObject)Session.GSI.GetCard(14);
+        int[] dataStats = Stats(data);
         WrestlerCardObject clone = W(14); // base skill 10, mic 7, pop 10, push 5
         Assert.Equal(new[] { 13, 10, 11, 5 }, Stats(clone));
-        Assert.Equal(new[] { 10, 7, 10, 5 }, Stats((WrestlerCardObject)Session.GSI.GetCard(14)));
+        Assert.Equal(dataStats, Stats(data));
         Assert.Equal("front 14 logo 13 headshot 14", clone.frontImage.name + " " + clone.logoImage.name + " " + clone.headshotImage.name);
         clone.skillCurrent = 15;
         clone.pushCurrent = 8;

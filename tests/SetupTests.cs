@@ -37,11 +37,12 @@ public class SetupTests : GameTest
     {
         Session.myCards.Add(Card(4));
         Assert.Contains("PopUpMessage: Pick two wrestlers for the opening match.", Open(1, "Match1Setup"));
-        Assert.Contains("MatchSetupOption1: off", Run("press PopUpOK"));
-        Assert.Equal(new[] { 101 }, Listed("MatchSetup", 0));
+        string screen = Run("press PopUpOK");
+        Assert.Contains("MatchSetupOption1: off", screen);
+        Assert.Contains("MatchSetupSelector0: 101 Singles Match", screen);
         //3, 9 and 13 are in the mic spot; 4 is 3's foil, the same character
-        Assert.Equal(new[] { 1, 5, 7, 11, 15, 17, 19 }, Listed("MatchSetup", 2));
-        string screen = Place("MatchSetup", "2 1");
+        Assert.Contains("MatchSetupSelector2Team1: 1 Rex Rumble, 5 Vic Valiant, 7 Dax Dread, 11 Sly Sterling, 15 Grim Gallows, 17 Jet Jansen, 19 Brick Boulder", screen);
+        screen = Place("MatchSetup", "2 1");
         Assert.Contains("MatchSetupLogo2: logo 1", screen);
         Assert.Contains("MatchSetupBookIt: off", screen);
         Assert.Contains(1, Listed("MatchSetup", 2));
@@ -112,8 +113,7 @@ public class SetupTests : GameTest
         Assert.DoesNotContain(1, listed);
         Assert.DoesNotContain(3, listed);
         Assert.Contains(9, listed);
-        //fails: FULL_TEAM is not checked, so the tag champions can be booked here and then again
-        //when the tag setup places them
+        //the tag champions are kept out too: the tag setup places them in the FULL_TEAM title match
         Assert.DoesNotContain(5, listed);
         Assert.DoesNotContain(7, listed);
     }

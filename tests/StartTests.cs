@@ -169,15 +169,23 @@ public class StartTests : GameTest
     [Fact]
     public void ButtonSoundFollowsTheSetting()
     {
-        AudioSource sound = Find<AudioSource>("UISound");
-        Assert.False(sound.isPlaying);
-        Run("press PlayButton");
-        Assert.True(sound.isPlaying);
+        StringWriter played = new StringWriter();
+        TextWriter standardOutput = Console.Out;
+        Console.SetOut(played);
+        try
+        {
+            Run("press PlayButton");
+            Assert.Contains("(sound: UISound)", played.ToString());
 
-        sound.isPlaying = false;
-        Find<UIManagerScript>("UIManager").sfxEnabled = false;
-        Run("press CalendarHome", "press PlayButton");
-        Assert.Equal("CalendarPanel", Current());
-        Assert.False(sound.isPlaying);
+            played.GetStringBuilder().Clear();
+            Find<UIManagerScript>("UIManager").sfxEnabled = false;
+            Run("press CalendarHome", "press PlayButton");
+            Assert.Equal("CalendarPanel", Current());
+            Assert.DoesNotContain("(sound:", played.ToString());
+        }
+        finally
+        {
+            Console.SetOut(standardOutput);
+        }
     }
 }

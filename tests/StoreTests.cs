@@ -22,7 +22,6 @@ public class StoreTests : GameTest
 
     string Show(int id)
     {
-        if (Session.CheckCard(id) == null) { Session.myCards.Add(Card(id)); }
         return Run("call StoreCard ShowCard " + id);
     }
 
@@ -45,15 +44,15 @@ public class StoreTests : GameTest
         Assert.Contains("NextPage: off", screen);
         Assert.Contains("CloseStore: off", screen);
         Assert.Equal(new[] { 230, 102, 123 }, Offer());
-        Assert.Contains("StoreCardFront: front 102", Run("call StoreCardsPage UserSwipeLeft"));
-        Assert.Contains("StoreCardFront: front 123", Run("call StoreCardsPage UserSwipeRight", "call StoreCardsPage UserSwipeRight"));
+        Assert.Contains("StoreCardFront: front 102", Run("call StoreSwipe UserSwipeLeft"));
+        Assert.Contains("StoreCardFront: front 123", Run("call StoreSwipe UserSwipeRight", "call StoreSwipe UserSwipeRight"));
     }
 
     [Fact]
     public void BuyTakesCashAndTokensOrShowsTheMessage()
     {
         OpenStore(true);
-        string screen = Run("call StoreCardsPage UserSwipeLeft", "press BuyButton", "press ConfirmBuy");
+        string screen = Run("call StoreSwipe UserSwipeLeft", "press BuyButton", "press ConfirmBuy");
         Assert.Equal(300, Session.myCash);
         Assert.Equal(1, Session.myTokens);
         Assert.NotNull(Session.CheckCard(102));
@@ -63,7 +62,7 @@ public class StoreTests : GameTest
         Assert.Contains("WalletCash: 300", screen);
 
         Session.myCash = 50;
-        screen = Run("call StoreCardsPage UserSwipeLeft");
+        screen = Run("call StoreSwipe UserSwipeLeft");
         Assert.DoesNotContain("PURCHASED", screen);
         Assert.Contains("BuyButton: off", screen);
         Assert.Contains("NotEnoughMessage: Not enough cash or tokens!", Run("call StorePanel BuyCard"));
@@ -77,7 +76,7 @@ public class StoreTests : GameTest
     {
         OpenStore(true);
         Session.myTokens = 0;
-        string screen = Run("press BuyButton", "press ConfirmBuy", "call StoreCardsPage UserSwipeRight", "press BuyButton", "press ConfirmBuy");
+        string screen = Run("press BuyButton", "press ConfirmBuy", "call StoreSwipe UserSwipeRight", "press BuyButton", "press ConfirmBuy");
         Assert.Contains("PopUpMessage: You can refresh the store for a new set of cards. Try it now!", screen);
         Assert.Contains("StorePageName: Refresh", Run("press PopUpOK", "call StorePanel SwitchStorePage 0"));
 
@@ -154,15 +153,16 @@ public class StoreTests : GameTest
         Assert.Contains("ConfirmCash: 150", screen);
         Assert.Contains("ConfirmTokens: 0", screen);
         Assert.False(swipe.enabled);
+        Assert.Contains("StoreCardFront: front 230", Run("call StoreSwipe UserSwipeLeft"));
         Assert.DoesNotContain("ConfirmBuy", Run("press ConfirmCancel"));
         Assert.True(swipe.enabled);
         Assert.Equal(500, Session.myCash);
 
-        screen = Run("call StoreCardsPage UserSwipeLeft", "press BuyButton");
+        screen = Run("call StoreSwipe UserSwipeLeft", "press BuyButton");
         Assert.Contains("ConfirmLogo: logo 102", screen);
         Assert.Contains("ConfirmTokens: 1", screen);
         Session.storeCards[2] = Card(199);
-        screen = Run("press ConfirmCancel", "call StoreCardsPage UserSwipeLeft", "press BuyButton");
+        screen = Run("press ConfirmCancel", "call StoreSwipe UserSwipeLeft", "press BuyButton");
         Assert.Contains("ConfirmLogo: Manager Mae", screen);
         Assert.Equal(Color.white, Find<Text>("ConfirmLogo").color);
     }
@@ -191,6 +191,9 @@ public class StoreTests : GameTest
         Assert.Contains("StoreCardWrestler.statusData: Veteran", screen);
         Assert.DoesNotContain("belt", screen);
         Assert.Equal(0f, view.beltImages.preferredHeight);
+
+        Assert.Contains("error: no card numbered 99", Run("call StoreCard ShowCard 99"));
+        log.GetStringBuilder().Clear();
     }
 
     [Theory]
@@ -225,7 +228,7 @@ public class StoreTests : GameTest
         Session.myCash = 5000;
         Session.myTokens = 10;
         string screen = "";
-        for (int i = 0; i < 3; i++) { screen = Run("press BuyButton", "press ConfirmBuy", "call StoreCardsPage UserSwipeLeft"); }
+        for (int i = 0; i < 3; i++) { screen = Run("press BuyButton", "press ConfirmBuy", "call StoreSwipe UserSwipeLeft"); }
         Assert.Contains("NoCardsText: You bought every card on offer. New cards in:", screen);
         Assert.Contains("NoCardsTimer: 11 hours and 59 minutes", screen);
         Assert.DoesNotContain("PURCHASED", screen);
@@ -298,7 +301,7 @@ public class StoreTests : GameTest
             Assert.All(Session.storeCards.Where(c => c.name == "Placeholder"), c => Assert.Equal(0, c.cashCost + c.tokenCost));
             screen = Run("wait 0.1");
         }
-        screen = Run("call StoreCardsPage UserSwipeLeft") + Run("call StoreCardsPage UserSwipeLeft") + screen;
+        screen = Run("call StoreSwipe UserSwipeLeft") + Run("call StoreSwipe UserSwipeLeft") + screen;
         Assert.Contains("StorePlaceholderText: No common cards left for now", screen);
         Assert.Contains("StorePlaceholderText: No uncommon cards left for now", screen);
         Assert.Equal(left == 0, screen.Contains("StorePlaceholderText: No rare cards left for now"));

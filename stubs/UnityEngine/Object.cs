@@ -79,7 +79,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public static GameObject Find(string name)
@@ -139,8 +138,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 
         public T GetComponentInParent<T>()
         {
@@ -169,9 +166,6 @@ namespace UnityEngine
                 EngineLoop.Activate(gameObject);
             }
         }
-
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
     }
 
     public class Behaviour : Component
@@ -197,14 +191,11 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Plays nothing; a play is printed and remembered.</summary>
+    /// <summary>Plays nothing; a play is printed.</summary>
     public class AudioSource : Behaviour
     {
-        public bool isPlaying;
-
         public void Play()
         {
-            isPlaying = true;
             Console.WriteLine("(sound: " + name + ")");
         }
     }
