@@ -120,9 +120,9 @@ public class Host
     {
         if (typeof(CardObject).IsAssignableFrom(type))
         {
-            CardObject card = GamePlaySession.instance.CheckCard(int.Parse(arg)) ?? GamePlaySession.instance.GSI.GetCard(int.Parse(arg))?.Clone();
-            if (card == null) { throw new ArgumentException("no card numbered " + arg); }
-            return card;
+            int id = int.Parse(arg);
+            if (GamePlaySession.instance.GSI.GetCard(id) == null) { throw new ArgumentException("no card numbered " + arg); }
+            return GamePlaySession.instance.GetOwnCardOrClone(id);
         }
         if (type == typeof(GameObject)) { return FindObject(arg); }
         if (typeof(Component).IsAssignableFrom(type))

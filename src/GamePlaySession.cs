@@ -57,6 +57,15 @@ public class GamePlaySession {
         return null;
     }
 
+    //the player's card with this number, else a clone of the data's card
+    public CardObject GetOwnCardOrClone(int id) {
+        CardObject card = CheckCard(id);
+        if (card == null) {
+            card = GSI.GetCard(id).Clone();
+        }
+        return card;
+    }
+
     //week i of the current month, null outside the calendar
     public WeekItem GetWeekInCurrentMonth(int i) {
         if (myCalendar == null || myCalendar.years == null || currentYear < 0 || currentYear >= myCalendar.years.Length) {

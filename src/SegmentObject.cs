@@ -39,11 +39,7 @@ public class SegmentObject {
         cards = new CardObject[cardIDs.Length];
         for (int i = 0; i < cardIDs.Length; i++) {
             if (cardIDs[i] > 0) {
-                CardObject card = GamePlaySession.instance.CheckCard(cardIDs[i]);
-                if (card == null) {
-                    card = GamePlaySession.instance.GSI.GetCard(cardIDs[i]).Clone();
-                }
-                cards[i] = card;
+                cards[i] = GamePlaySession.instance.GetOwnCardOrClone(cardIDs[i]);
             }
         }
     }

@@ -36,23 +36,14 @@ public class UIManagerScript : MonoBehaviour {
 		session.myCash = items.startingCash;
 		session.myTokens = items.startingTokens;
 
-		session.worldChampion = GetChampion(items.worldChampionID);
-		session.titleChampion = GetChampion(items.titleChampionID);
+		session.worldChampion = (WrestlerCardObject)session.GetOwnCardOrClone(items.worldChampionID);
+		session.titleChampion = (WrestlerCardObject)session.GetOwnCardOrClone(items.titleChampionID);
 		foreach (int id in items.tagChampionIDs) {
-			session.tagChampions.Add(GetChampion(id));
+			session.tagChampions.Add((WrestlerCardObject)session.GetOwnCardOrClone(id));
 		}
 		session.inTutorialMode = true;
 
 		GoToTitle();
-	}
-
-	//the player's own card, else a clone from the data
-	WrestlerCardObject GetChampion (int id) {
-		CardObject card = GamePlaySession.instance.CheckCard(id);
-		if (card == null) {
-			card = GamePlaySession.instance.GSI.GetCard(id).Clone();
-		}
-		return (WrestlerCardObject)card;
 	}
 
 	public void GoToTitle () {
