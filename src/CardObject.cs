@@ -353,9 +353,8 @@ public class MatchCardObject : CardObject {
     }
 
     /// <summary>
-    /// Rolls 1 to 19, and skill rises when roll - (skill - matchRating) beats skill. The clamp line
-    /// then always adds one more, so each call raises skill by one or two, kept between 1 and
-    /// SkillMax. Example: skill 8, rating 6 and a roll of 13 give 11 &gt; 8, so 8 becomes 10.
+    /// Rolls 1 to 19, and skill rises by one when roll - (skill - matchRating) beats skill, kept
+    /// between 1 and SkillMax. Example: skill 8, rating 6 and a roll of 13 give 11 &gt; 8, so 8 becomes 9.
     /// </summary>
     public void LevelUpWrestler( WrestlerCardObject wrestler, int matchRating) {
         //roll to see if the wrestler levels up
@@ -363,11 +362,9 @@ public class MatchCardObject : CardObject {
         
         if (diceRoll - (wrestler.skillCurrent - matchRating) > wrestler.skillCurrent) {
             wrestler.skillCurrent++;
+            UnityEngine.Debug.Log("wrestler " + wrestler.name + "has leveled up his SKILL!");
         }
-        wrestler.skillCurrent = UnityEngine.Mathf.Clamp(wrestler.skillCurrent + 1, 1, wrestler.stats.SkillMax);
-
-        // Logged on every call, whether or not the roll succeeded.
-        UnityEngine.Debug.Log("wrestler " + wrestler.name + "has leveled up his SKILL!");
+        wrestler.skillCurrent = UnityEngine.Mathf.Clamp(wrestler.skillCurrent, 1, wrestler.stats.SkillMax);
     }
     
 

@@ -11,6 +11,9 @@ public class EndGameScreen : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		if (timePassed > fadeTime){
+			return;
+		}
 		timePassed += Time.deltaTime;
 		if (timePassed > fadeTime){
 			ChangeScreen();

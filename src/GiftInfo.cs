@@ -10,14 +10,14 @@ public class GiftInfo : MonoBehaviour {
 		if (gift.cash > 0 && cashAmount != null){
 			cashAmount.transform.parent.gameObject.SetActive(true);
 			cashAmount.text = gift.cash.ToString(); 
-		} else {
+		} else if (cashAmount != null){
 			cashAmount.transform.parent.gameObject.SetActive(false);
 		}
 		
 		if (gift.tokens > 0 && tokenAmount != null){
 			tokenAmount.transform.parent.gameObject.SetActive(true);
 			tokenAmount.text = gift.tokens.ToString();
-		} else {
+		} else if (tokenAmount != null){
 			tokenAmount.transform.parent.gameObject.SetActive(false);
 		}
 	}

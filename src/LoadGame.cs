@@ -29,6 +29,7 @@ public class LoadGame : MonoBehaviour {
             Debug.LogError(download.error);
             noticeText.text = download.error;
             flash.waiting = false;
+            download.Dispose();
             yield break;
         }
         AssetBundle bundle = download.assetBundle;

@@ -45,7 +45,11 @@ public class SegmentDisplay : MonoBehaviour {
             this.UpdateSegmentData();
         }
 
-        // This runs outside the null check above, so a missing segment throws here.
+        if (myCurrentSegment == null)
+        {
+            return;
+        }
+
         if (myCurrentSegment.isPendingSetup)
         {
             this.pendingState.SetActive(true);

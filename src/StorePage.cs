@@ -235,7 +235,7 @@ public class StorePage : MonoBehaviour {
 			if (timeDifference.Hours > 0){
 				timerString += timeDifference.Hours.ToString("00") + ":";
 			}
-			if (timeDifference.Minutes > 0){
+			if (timeDifference.Hours > 0 || timeDifference.Minutes > 0){
 				timerString += timeDifference.Minutes.ToString("00") + ":";
 			}
 			timerString += timeDifference.Seconds.ToString("00");

@@ -50,6 +50,9 @@ public class StoreScreenScript : MonoBehaviour {
 	
 	public void UserSwipeLeft(){
 		int cardTotal = GamePlaySession.instance.storeCards.Count;
+		if (cardTotal == 0){
+			return;
+		}
 		currentCardIndex++;
 		currentCardIndex = currentCardIndex % cardTotal;
 		ShowCurrentCard();

@@ -34,6 +34,7 @@ public class WeekDisplay : MonoBehaviour {
             }
             NowYouKnow NYKScreen = NYKPanel.GetComponent<NowYouKnow>();
             NYKScreen.OpenNowYouKnowPanel(week);
+            openMenu = NYKPanel;
         }
         else if(show.showFinished)
         {

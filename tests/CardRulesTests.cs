@@ -130,7 +130,7 @@ public class CardRulesTests : GameTest
     }
 
     [Fact]
-    public void LevelUpAddsOneOrTwoSkillUpToTheMax()
+    public void LevelUpAddsOneSkillOnlyWhenTheRollBeatsItUpToTheMax()
     {
         int LevelUp(int skill, int rating)
         {
@@ -142,8 +142,8 @@ public class CardRulesTests : GameTest
         for (int s = 0; s < 20; s++)
         {
             Seed(s);
-            Assert.Equal(7, LevelUp(5, 10)); // every roll beats 5 - (5 - 10)
-            Assert.Equal(6, LevelUp(5, -20)); // none does
+            Assert.Equal(6, LevelUp(5, 10)); // every roll beats 5 - (5 - 10)
+            Assert.Equal(5, LevelUp(5, -20)); // none does
             Assert.Equal(15, LevelUp(15, 30)); // SkillMax 15
         }
     }

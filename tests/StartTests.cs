@@ -155,12 +155,16 @@ public class StartTests : GameTest
     public void EndGameMessageAfterFadeThenTitle()
     {
         Run("press PlayButton", "call EndGamePanel OpenScreen");
+        Find<EndGameScreen>("EndGamePanel").endGameMessage.gift.cash = 100;
+        int cash = Session.myCash;
         string early = Run("wait 4.5");
         Assert.Contains("EndGameText: The End", early);
         Assert.DoesNotContain("[PopUp]", early);
         string message = Run("wait 1");
         Assert.Contains("[EndGamePanel]", message);
         Assert.Contains("PopUpMessage: Your promotion's story is told. Thanks for playing!", message);
+        Run("wait 1");
+        Assert.Equal(cash + 100, Session.myCash); // the message and its gift come once
         string title = Run("press PopUpOK");
         Assert.Contains("[TitlePanel]", title);
         Assert.DoesNotContain("[PopUp]", title);
