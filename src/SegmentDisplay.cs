@@ -44,8 +44,7 @@ public class SegmentDisplay : MonoBehaviour {
 
             this.UpdateSegmentData();
         }
-
-        if (myCurrentSegment == null)
+        else
         {
             return;
         }
