@@ -8,9 +8,8 @@ using UnityEngine.UI;
 public class SkitSegmentSetup : SegmentSetup
 {
 	public SkitSegmentSetup(){}
-	//1
 	//Check to see that the segment is ready.
-	//1.1 - Must have a Skit as the title card.
+	//Must have a Skit as the title card.
 	public override bool CheckReady()
 	{
 		bool ready = true;
@@ -41,7 +40,6 @@ public class SkitSegmentSetup : SegmentSetup
 		return ready;
 	}
 
-	//3
 	//Set up the flavors for a Skit's setup screen
 	public override void SetFlavorButtons(List<FlavorCardObject> flavors)
 	{

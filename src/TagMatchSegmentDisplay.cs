@@ -18,7 +18,6 @@ public class TagMatchSegmentDisplay : SegmentDisplay
 	public Image wrestlerHeadshot3;
 	public Image wrestlerHeadshot4;
 	
-	//1
 	//When the information buttons are tapped, this method fires opening the segment setup screen, or whichever one is 
 	//associated with this kind of segment.
 	public override void OpenSegmentSetup()
@@ -44,10 +43,8 @@ public class TagMatchSegmentDisplay : SegmentDisplay
 	public override void UpdateSegmentData()
 	{
 		//Check the state of the segment it the appropriate information to the UI.
-		//1
 		SegmentObject myTagMatch = GamePlaySession.instance.myShows[showSetup.currentWeek.showID].segments[segmentID];
 		
-		//2
 		//Title Match?
 		if(myTagMatch != null)
 		{

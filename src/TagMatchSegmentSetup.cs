@@ -14,9 +14,8 @@ public class TagMatchSegmentSetup : SegmentSetup
 	public TagMatchSegmentSetup()
 	{
 	}
-	//1
 	//Check to see that the segment is ready.
-	//1.1 - Must have a referee and 4 wrestlers.
+	//Must have a referee and 4 wrestlers.
 	public override bool CheckReady()
 	{
 		// Flavors and slot 1 are optional; only the referee and the four wrestlers are needed.
@@ -46,7 +45,6 @@ public class TagMatchSegmentSetup : SegmentSetup
 		return ready;
 	}
 	
-	//3
 	//Set up the flavors for a Single version of this card.
 	public override void SetFlavorButtons(List<FlavorCardObject> flavors)
 	{
@@ -109,7 +107,6 @@ public class TagMatchSegmentSetup : SegmentSetup
 	{
 	}
 	
-	//4.0
 	//Check if the card at the SELECTED INDEX is compatible with other card options.
 	//The specific index being passed is used to determine what needs to be done when an
 	//incompatibility is found - return compatible card(s) to their selections or clear
