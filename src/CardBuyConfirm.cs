@@ -22,7 +22,7 @@ public class CardBuyConfirm : MonoBehaviour {
 		if(myCard != null)
 		{
 			//Set Logo
-			GameObject myLogoLocation = (cardLogo.gameObject);
+			GameObject myLogoLocation = cardLogo.gameObject;
 			if(myCard.logoImage == null)
 			{
 				if(cardLogo.gameObject.GetComponent<Image>()!=null)

@@ -314,7 +314,7 @@ public class MatchCardObject : CardObject {
         undRatings.CopyTo(wrestlerRatings, favRatings.Length);
 
         // Divides by the total wrestler count, so every wrestler weighs the same on either side.
-        matchRating /= (float)(favRatings.Length + undRatings.Length);
+        matchRating /= favRatings.Length + undRatings.Length;
         
         //if the bonus has fired
         if (team1Good != team2Good) {

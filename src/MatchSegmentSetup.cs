@@ -119,8 +119,8 @@ public class MatchSegmentSetup : SegmentSetup
         {
             if (cards[cardA] != null && cards[cardB] != null)
             {
-                WrestlerCardObject cardCheck1 = (WrestlerCardObject)(CardObject)cards[cardA];
-                FlavorCardObject cardCheck2 = (FlavorCardObject)(CardObject)cards[cardB];
+                WrestlerCardObject cardCheck1 = (WrestlerCardObject)cards[cardA];
+                FlavorCardObject cardCheck2 = (FlavorCardObject)cards[cardB];
 
             if (cardCheck2.cardClass == "Manager")
             {

@@ -80,7 +80,7 @@ public class MicSpotResultDisplay : ResultDisplay {
 
                 segmentRating.fillAmount = segment.GetStarRating();
 
-                MicSpotCardObject mainCard = (MicSpotCardObject)(CardObject)segment.cards[0];
+                MicSpotCardObject mainCard = (MicSpotCardObject)segment.cards[0];
                 if (mainCard != null)
                 {
                     if (segmentIcon != null)

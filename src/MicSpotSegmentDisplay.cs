@@ -50,7 +50,7 @@ public class MicSpotSegmentDisplay : SegmentDisplay {
                     wrestlerNames[wrestlerPosition-1].gameObject.SetActive(true);
                     wrestlerHeadshots[wrestlerPosition - 1].transform.parent.gameObject.SetActive(true);
 
-                    WrestlerCardObject currentWrestler = (WrestlerCardObject)(CardObject)myCurrentSegment.cards[wrestlerPosition];
+                    WrestlerCardObject currentWrestler = (WrestlerCardObject)myCurrentSegment.cards[wrestlerPosition];
                     wrestlerNames[wrestlerPosition-1].text = currentWrestler.name;
 
                     wrestlerHeadshots[wrestlerPosition - 1].sprite = currentWrestler.headshotImage;

@@ -16,7 +16,7 @@ public class MicSpotSegmentSetup : SegmentSetup
         if (cards[0] != null)
         {
             //Check wrestler limit
-            MicSpotCardObject mainCard = (MicSpotCardObject)(CardObject)cards[0];
+            MicSpotCardObject mainCard = (MicSpotCardObject)cards[0];
             if (mainCard != null)
             {
                 // Only the first wrestlerMin slots must be filled, so a wrestler placed beyond
@@ -127,7 +127,7 @@ public class MicSpotSegmentSetup : SegmentSetup
                     //Find the MicSpot Card
                     else
                     {
-                        MicSpotCardObject mainCard = (MicSpotCardObject)(CardObject)cards[0];
+                        MicSpotCardObject mainCard = (MicSpotCardObject)cards[0];
                         if (mainCard != null)
                         {
                             if (i <= mainCard.wrestlerMax)
@@ -172,26 +172,26 @@ public class MicSpotSegmentSetup : SegmentSetup
             WrestlerCardObject[] cardWrestlers = new WrestlerCardObject[5];
             if (cards[wrestlerIndex1] != null)
             {
-                cardWrestlers[0] = (WrestlerCardObject)(CardObject)cards[wrestlerIndex1];
+                cardWrestlers[0] = (WrestlerCardObject)cards[wrestlerIndex1];
             }
             if (cards[wrestlerIndex2] != null)
             {
-                cardWrestlers[1] = (WrestlerCardObject)(CardObject)cards[wrestlerIndex2];
+                cardWrestlers[1] = (WrestlerCardObject)cards[wrestlerIndex2];
             }
             if (cards[wrestlerIndex3] != null)
             {
-                cardWrestlers[2] = (WrestlerCardObject)(CardObject)cards[wrestlerIndex3];
+                cardWrestlers[2] = (WrestlerCardObject)cards[wrestlerIndex3];
             }
             if (cards[wrestlerIndex4] != null)
             {
-                cardWrestlers[3] = (WrestlerCardObject)(CardObject)cards[wrestlerIndex4];
+                cardWrestlers[3] = (WrestlerCardObject)cards[wrestlerIndex4];
             }
             if (cards[wrestlerIndex5] != null)
             {
-                cardWrestlers[4] = (WrestlerCardObject)(CardObject)cards[wrestlerIndex5];
+                cardWrestlers[4] = (WrestlerCardObject)cards[wrestlerIndex5];
             }
  
-            FlavorCardObject cardCheck2 = (FlavorCardObject)(CardObject)cards[flavorIndex];
+            FlavorCardObject cardCheck2 = (FlavorCardObject)cards[flavorIndex];
 
             // The length is always 5, so only the Manager class decides whether the check runs.
             if (cardWrestlers.Length > 0 && cardCheck2.cardClass == "Manager")

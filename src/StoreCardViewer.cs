@@ -22,7 +22,7 @@ public class StoreCardViewer : MonoBehaviour {
 			//Check if the card needs updating.
 			if( card.myCard.CardNumber != storeCardScreen.GetCurrentCard().CardNumber)
 			{
-				card.myCard = storeCardScreen.GetCurrentCard();;
+				card.myCard = storeCardScreen.GetCurrentCard();
 			}
 			
 			if(cashText != null)

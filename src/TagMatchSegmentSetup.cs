@@ -140,7 +140,7 @@ public class TagMatchSegmentSetup : SegmentSetup
 
 		if(MainWrestler > 0 || AllyOne > 0)
 		{
-			if(TeamFlavor > 0 && cards[(int)TeamFlavor] != null)
+			if(TeamFlavor > 0 && cards[TeamFlavor] != null)
 			{
 				//Store the cards in an array.
 				WrestlerCardObject[] wrestlerArray = new WrestlerCardObject[2];
