@@ -121,8 +121,8 @@ public class CalendarObject {
                                     // The week 4 show type is chosen by month rather than at
                                     // random, clamped to the last entry: with 5 entries, months 4
                                     // to 11 all use index 4.
-                                    int rand4 = Mathf.Min (m, calendarGen.week4ShowTypes.Length - 1);
-                                    years [y].months [m].weeks [w].showTypeID = calendarGen.week4ShowTypes [rand4];
+                                    int typeIndex = Mathf.Min (m, calendarGen.week4ShowTypes.Length - 1);
+                                    years [y].months [m].weeks [w].showTypeID = calendarGen.week4ShowTypes [typeIndex];
                                     break;
                                 }
                             }

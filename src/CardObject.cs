@@ -76,8 +76,8 @@ public class MatchCardObject : CardObject {
                 score1 += 1;
             }
             // A card listed more than once in tagChampions scores once per listing.
-            foreach (WrestlerCardObject roo in GamePlaySession.instance.tagChampions) {
-                if (roo.CardNumber == team1[x].CardNumber) {
+            foreach (WrestlerCardObject tagChampion in GamePlaySession.instance.tagChampions) {
+                if (tagChampion.CardNumber == team1[x].CardNumber) {
                     score1 += 1;
                 }
             }
@@ -101,8 +101,8 @@ public class MatchCardObject : CardObject {
             if (GamePlaySession.instance.titleChampion.CardNumber == team2[y].CardNumber) {
                 score2 += 1;
             }
-            foreach (WrestlerCardObject roo in GamePlaySession.instance.tagChampions) {
-                if (roo.CardNumber == team2[y].CardNumber) {
+            foreach (WrestlerCardObject tagChampion in GamePlaySession.instance.tagChampions) {
+                if (tagChampion.CardNumber == team2[y].CardNumber) {
                     score2 += 1;
                 }
             }
@@ -152,8 +152,8 @@ public class MatchCardObject : CardObject {
             if (GamePlaySession.instance.titleChampion.CardNumber == favorite[x].CardNumber) {
                 score1 += 1;
             }
-            foreach (WrestlerCardObject roo in GamePlaySession.instance.tagChampions) {
-                if (roo.CardNumber == favorite[x].CardNumber) {
+            foreach (WrestlerCardObject tagChampion in GamePlaySession.instance.tagChampions) {
+                if (tagChampion.CardNumber == favorite[x].CardNumber) {
                     score1 += 1;
                 }
             }
@@ -174,8 +174,8 @@ public class MatchCardObject : CardObject {
             if (GamePlaySession.instance.titleChampion.CardNumber == underdog[y].CardNumber) {
                 score2 += 1;
             }
-            foreach (WrestlerCardObject roo in GamePlaySession.instance.tagChampions) {
-                if (roo.CardNumber == underdog[y].CardNumber) {
+            foreach (WrestlerCardObject tagChampion in GamePlaySession.instance.tagChampions) {
+                if (tagChampion.CardNumber == underdog[y].CardNumber) {
                     score2 += 1;
                 }
             }
@@ -244,13 +244,13 @@ public class MatchCardObject : CardObject {
         // wrestlerNum 0 for the favorite side and 1 for the underdog side, and only when positive.
         if (fFlavor != null && fFlavor.myCardType == CardType.TAG_TEAM) {
             fFlavBonus = fFlavor.bonuses.Skill;
-            ResultBonus fotry1 = new ResultBonus();
-            fotry1.type = BonusType.Flavor;
-            fotry1.value = fFlavBonus;
-            fotry1.cardNumber = fFlavor.CardNumber;
-            fotry1.wrestlerNum = 0;
+            ResultBonus flavorBonus = new ResultBonus();
+            flavorBonus.type = BonusType.Flavor;
+            flavorBonus.value = fFlavBonus;
+            flavorBonus.cardNumber = fFlavor.CardNumber;
+            flavorBonus.wrestlerNum = 0;
             if (fFlavBonus > 0) {
-                bonuses.Add(fotry1);
+                bonuses.Add(flavorBonus);
             }
         }
         
@@ -287,13 +287,13 @@ public class MatchCardObject : CardObject {
         int uFlavBonus = 0;
         if (uFlavor != null && uFlavor.myCardType == CardType.TAG_TEAM) {
             uFlavBonus = uFlavor.bonuses.Skill;
-            ResultBonus fotry1 = new ResultBonus();
-            fotry1.type = BonusType.Flavor;
-            fotry1.value = uFlavBonus;
-            fotry1.cardNumber = uFlavor.CardNumber;
-            fotry1.wrestlerNum = 1;
+            ResultBonus flavorBonus = new ResultBonus();
+            flavorBonus.type = BonusType.Flavor;
+            flavorBonus.value = uFlavBonus;
+            flavorBonus.cardNumber = uFlavor.CardNumber;
+            flavorBonus.wrestlerNum = 1;
             if (uFlavBonus > 0) {
-                bonuses.Add(fotry1);
+                bonuses.Add(flavorBonus);
             }
         }
         
@@ -319,33 +319,33 @@ public class MatchCardObject : CardObject {
         //if the bonus has fired
         if (team1Good != team2Good) {
             //+1 to the segment rating
-            ResultBonus gb1 = new ResultBonus();
+            ResultBonus goodBadBonus = new ResultBonus();
             // favGood records which side's first wrestler is GOOD.
-            gb1.type = BonusType.GoodBadMatch;
+            goodBadBonus.type = BonusType.GoodBadMatch;
             if (team1Good) {
-                gb1.favGood = true;
+                goodBadBonus.favGood = true;
             } else {
-                gb1.favGood = false;
+                goodBadBonus.favGood = false;
             }
             matchRating += 1;
-            gb1.value += 1;
-            bonuses.Add(gb1);
+            goodBadBonus.value += 1;
+            bonuses.Add(goodBadBonus);
         }
 
-        ResultBonus matF1 = new ResultBonus();
-        matF1.type = BonusType.MatchFlavor;
+        ResultBonus matchFlavorBonus = new ResultBonus();
+        matchFlavorBonus.type = BonusType.MatchFlavor;
 
         // A Match bonus of zero or less adds nothing, and the entry is then left out of bonuses.
         if (flavorCard != null) {
-            matF1.cardNumber = flavorCard.CardNumber;
+            matchFlavorBonus.cardNumber = flavorCard.CardNumber;
             if (flavorCard.bonuses.Match > 0) {
                 matchRating += flavorCard.bonuses.Match;
-                matF1.value += flavorCard.bonuses.Match;
+                matchFlavorBonus.value += flavorCard.bonuses.Match;
             }
         }
 
-        if (matF1.value > 0f) {
-            bonuses.Add(matF1);
+        if (matchFlavorBonus.value > 0f) {
+            bonuses.Add(matchFlavorBonus);
         }
         
         //return the match rating
@@ -503,36 +503,36 @@ public class MicSpotCardObject : CardObject {
             }
             wrestlerRatings[x] = ratings[x];
 
-            ResultBonus wleft = new ResultBonus();
-            wleft.type = BonusType.Wrestler;
-            wleft.wrestlerNum = x;
-            wleft.cardNumber = wrestlers[x].CardNumber;
+            ResultBonus wrestlerBonus = new ResultBonus();
+            wrestlerBonus.type = BonusType.Wrestler;
+            wrestlerBonus.wrestlerNum = x;
+            wrestlerBonus.cardNumber = wrestlers[x].CardNumber;
             
                 // A match on either type bonus also waives the pass check.
                 if (wrestlers[x].wrestlerType == this.bonuses.TypeBonusA || wrestlers[x].wrestlerType == this.bonuses.TypeBonusB) {
                     //+1 to their roll as they have the wrestler type of their role
                     typeBonusHasFired = true;
                     ratings[x]++;
-                    wleft.value++;
+                    wrestlerBonus.value++;
                 }
-            ResultBonus fleft = new ResultBonus();
-            fleft.type = BonusType.Flavor;
-            fleft.wrestlerNum = x;
+            ResultBonus flavorBonus = new ResultBonus();
+            flavorBonus.type = BonusType.Flavor;
+            flavorBonus.wrestlerNum = x;
             //finally, check
             if (flavorCard != null) {
-                fleft.cardNumber = flavorCard.CardNumber;
+                flavorBonus.cardNumber = flavorCard.CardNumber;
                 if (flavorCard.bonuses.Mic > 0) {
                     // The flavor's Mic bonus goes to every wrestler in the spot.
                     ratings[x] += flavorCard.bonuses.Mic;
-                    fleft.value += flavorCard.bonuses.Mic;
+                    flavorBonus.value += flavorCard.bonuses.Mic;
                 }
             }
 
-            if (wleft.value > 0) {
-                bonuses.Add(wleft);
+            if (wrestlerBonus.value > 0) {
+                bonuses.Add(wrestlerBonus);
             }
-            if (fleft.value > 0) {
-                bonuses.Add(fleft);
+            if (flavorBonus.value > 0) {
+                bonuses.Add(flavorBonus);
             }
 
             //after all this, we have their segment ratings. now check to see if the individual rating allows them to leveul up the stat used
@@ -692,33 +692,33 @@ public class SkitCardObject : CardObject {
             }
             wrestlerRatings[x] = ratings[x];
 
-            ResultBonus wleft = new ResultBonus();
-            wleft.type = BonusType.Wrestler;
-            wleft.wrestlerNum = x;
-            wleft.cardNumber = wrestlers[x].CardNumber;
+            ResultBonus wrestlerBonus = new ResultBonus();
+            wrestlerBonus.type = BonusType.Wrestler;
+            wrestlerBonus.wrestlerNum = x;
+            wrestlerBonus.cardNumber = wrestlers[x].CardNumber;
             
                 if (wrestlers[x].wrestlerType == this.wrestlerType) {
                     //+1 to their roll as they have the wrestler type of their role
                     typeBonusHasFired = true;
                     ratings[x]++;
-                    wleft.value++;
+                    wrestlerBonus.value++;
                 }
-            ResultBonus fleft = new ResultBonus();
-            fleft.type = BonusType.Flavor;
-            fleft.wrestlerNum = x;
+            ResultBonus flavorBonus = new ResultBonus();
+            flavorBonus.type = BonusType.Flavor;
+            flavorBonus.wrestlerNum = x;
             //finally, check
             if (flavorCard != null) {
-                fleft.cardNumber = flavorCard.CardNumber;
+                flavorBonus.cardNumber = flavorCard.CardNumber;
                 if (flavorCard.bonuses.Pop > 0) {
                     ratings[x] += flavorCard.bonuses.Pop;
-                    fleft.value += flavorCard.bonuses.Pop;
+                    flavorBonus.value += flavorCard.bonuses.Pop;
                 }
             }
-            if (wleft.value > 0) {
-                bonuses.Add(wleft);
+            if (wrestlerBonus.value > 0) {
+                bonuses.Add(wrestlerBonus);
             }
-            if (fleft.value > 0) {
-                bonuses.Add(fleft);
+            if (flavorBonus.value > 0) {
+                bonuses.Add(flavorBonus);
             }
             
             //after all this, we have their segment ratings. now check to see if the individual rating allows them to leveul up the stat used
@@ -968,11 +968,11 @@ public class WrestlerCardObject : CardObject {
         byte[] tempByteArray = ObjectToByteArray(this);
         WrestlerCardObject temp = (WrestlerCardObject)ByteArrayToObject(tempByteArray);
 
-        WrestlerCardObject temp2 = (WrestlerCardObject)obj;
-        temp.skillCurrent = temp2.skillCurrent;
-        temp.micCurrent = temp2.micCurrent;
-        temp.popCurrent = temp2.popCurrent;
-        temp.pushCurrent = temp2.pushCurrent;
+        WrestlerCardObject progressCard = (WrestlerCardObject)obj;
+        temp.skillCurrent = progressCard.skillCurrent;
+        temp.micCurrent = progressCard.micCurrent;
+        temp.popCurrent = progressCard.popCurrent;
+        temp.pushCurrent = progressCard.pushCurrent;
 
         int cn = CardNumber % 2 == 1 ? CardNumber : CardNumber - 1;
 

@@ -29,10 +29,10 @@ public class EndGameScreen : MonoBehaviour {
 	}
 	
 	public void ChangeScreen(){
-		PopUpWindow UIManagerInfo = UIManager.GetComponent<UIManagerScript>().popUpWindow;
-		if (UIManagerInfo != null){
+		PopUpWindow popUpWindow = UIManager.GetComponent<UIManagerScript>().popUpWindow;
+		if (popUpWindow != null){
 			if (titleScreen != null){
-				UIManagerInfo.OpenPopUpWindow(new PopUpMessage[]{endGameMessage}, titleScreen, false);
+				popUpWindow.OpenPopUpWindow(new PopUpMessage[]{endGameMessage}, titleScreen, false);
 			}
 		}
 	}

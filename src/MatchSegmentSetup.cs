@@ -119,13 +119,13 @@ public class MatchSegmentSetup : SegmentSetup
         {
             if (cards[cardA] != null && cards[cardB] != null)
             {
-                WrestlerCardObject cardCheck1 = (WrestlerCardObject)cards[cardA];
-                FlavorCardObject cardCheck2 = (FlavorCardObject)cards[cardB];
+                WrestlerCardObject wrestlerCard = (WrestlerCardObject)cards[cardA];
+                FlavorCardObject flavorCard = (FlavorCardObject)cards[cardB];
 
-            if (cardCheck2.cardClass == "Manager")
+            if (flavorCard.cardClass == "Manager")
             {
                 // Alignments are compared without regard to case.
-                if (cardCheck1.cardAlignment.ToUpper() != cardCheck2.characterAlignment.ToUpper())
+                if (wrestlerCard.cardAlignment.ToUpper() != flavorCard.characterAlignment.ToUpper())
                 {
                     if (index == cardA)
                     {

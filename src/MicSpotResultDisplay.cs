@@ -116,7 +116,7 @@ public class MicSpotResultDisplay : ResultDisplay {
                     // placeholders run out, the rest are inserted just after the last name placed,
                     // joined by ", " and a final " and ".
                     int stringReplaceStart = -1;
-                    int stringReplaceCount = 0;
+                    int stringReplaceEnd = 0;
 
                     for (int i = 0; i < segment.team1.Length; i++)
                     {
@@ -132,7 +132,7 @@ public class MicSpotResultDisplay : ResultDisplay {
                             tempString = tempString.Remove(stringReplaceStart, 10);
                             tempString = tempString.Insert(stringReplaceStart, currentName);
 
-                            stringReplaceCount = stringReplaceStart + currentName.Length;
+                            stringReplaceEnd = stringReplaceStart + currentName.Length;
                         }
                         else
                         {
@@ -149,8 +149,8 @@ public class MicSpotResultDisplay : ResultDisplay {
                                 currentName = ", " + segment.team1[i].name.Trim();
                             }
 
-                            tempString = tempString.Insert(stringReplaceCount, currentName);
-                            stringReplaceCount += currentName.Length;
+                            tempString = tempString.Insert(stringReplaceEnd, currentName);
+                            stringReplaceEnd += currentName.Length;
                         }
                     }
 

@@ -191,10 +191,10 @@ public class MicSpotSegmentSetup : SegmentSetup
                 cardWrestlers[4] = (WrestlerCardObject)cards[wrestlerIndex5];
             }
  
-            FlavorCardObject cardCheck2 = (FlavorCardObject)cards[flavorIndex];
+            FlavorCardObject flavorCard = (FlavorCardObject)cards[flavorIndex];
 
             // The length is always 5, so only the Manager class decides whether the check runs.
-            if (cardWrestlers.Length > 0 && cardCheck2.cardClass == "Manager")
+            if (cardWrestlers.Length > 0 && flavorCard.cardClass == "Manager")
             {
                 bool forDestruction = true;
 
@@ -203,7 +203,7 @@ public class MicSpotSegmentSetup : SegmentSetup
                 {
                     if (wrestler != null)
                     {
-                        if (wrestler.cardAlignment.ToUpper() == cardCheck2.characterAlignment.ToUpper())
+                        if (wrestler.cardAlignment.ToUpper() == flavorCard.characterAlignment.ToUpper())
                         {
                             forDestruction = false;
                         }

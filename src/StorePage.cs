@@ -684,9 +684,9 @@ public class StorePage : MonoBehaviour {
 		
 		if (tutorialPopUp != null){
 			if (!string.IsNullOrEmpty(tutorialPopUp.message) && !GamePlaySession.instance.newGamePlus){
-				PopUpWindow UIManagerInfo = GameObject.Find("UIManager").GetComponent<UIManagerScript>().popUpWindow;
-				if (UIManagerInfo != null){
-					UIManagerInfo.OpenPopUpWindow(new PopUpMessage[]{tutorialPopUp}, thisPanel, false);
+				PopUpWindow popUpWindow = GameObject.Find("UIManager").GetComponent<UIManagerScript>().popUpWindow;
+				if (popUpWindow != null){
+					popUpWindow.OpenPopUpWindow(new PopUpMessage[]{tutorialPopUp}, thisPanel, false);
 				}
 				SwitchStorePage(1);
 			}

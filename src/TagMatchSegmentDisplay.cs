@@ -28,16 +28,16 @@ public class TagMatchSegmentDisplay : SegmentDisplay
 		// "UIManager" that carries a UIManagerScript.
 		UIManager = GameObject.Find("UIManager");
 		Animator mySetupMenu = UIManager.GetComponent<UIManagerScript>().TagMatchSetupScreen;
-		TagMatchSegmentSetup mySetResponder = mySetupMenu.gameObject.GetComponent<TagMatchSegmentSetup>();
+		TagMatchSegmentSetup segmentSetup = mySetupMenu.gameObject.GetComponent<TagMatchSegmentSetup>();
 		
 		if(ScreenHandler.current!=null && mySetupMenu!=null)
 		{
 			ScreenHandler.current.OpenPanel(mySetupMenu);
 		}
 		
-		// Called even when the panel could not be opened, so mySetResponder has to exist on the
+		// Called even when the panel could not be opened, so segmentSetup has to exist on the
 		// setup screen object.
-		mySetResponder.SetData(this);
+		segmentSetup.SetData(this);
 	}
 	
 	public override void UpdateSegmentData()
@@ -92,34 +92,34 @@ public class TagMatchSegmentDisplay : SegmentDisplay
 				}
 				
 				//Names
-				CardObject card1 = myTagMatch.cards[2];
-				CardObject card2 = myTagMatch.cards[3];
-				CardObject card5 = myTagMatch.cards[5];
-				CardObject card6 = myTagMatch.cards[6];
+				CardObject wrestler1 = myTagMatch.cards[2];
+				CardObject wrestler2 = myTagMatch.cards[3];
+				CardObject wrestler3 = myTagMatch.cards[5];
+				CardObject wrestler4 = myTagMatch.cards[6];
 				
 				// Empty slots keep whatever name and headshot were shown before.
-				if(card1 != null)
+				if(wrestler1 != null)
 				{
-					wrestlerName1.text = card1.name;
-					wrestlerHeadshot1.sprite = GamePlaySession.instance.CheckCard(card1.CardNumber).headshotImage;
+					wrestlerName1.text = wrestler1.name;
+					wrestlerHeadshot1.sprite = GamePlaySession.instance.CheckCard(wrestler1.CardNumber).headshotImage;
 				}
 				
-				if(card2 != null)
+				if(wrestler2 != null)
 				{
-					wrestlerName2.text = card2.name;	
-					wrestlerHeadshot2.sprite = GamePlaySession.instance.CheckCard(card2.CardNumber).headshotImage;
+					wrestlerName2.text = wrestler2.name;	
+					wrestlerHeadshot2.sprite = GamePlaySession.instance.CheckCard(wrestler2.CardNumber).headshotImage;
 				}
 				
-				if(card5 != null)
+				if(wrestler3 != null)
 				{
-					wrestlerName3.text = card5.name;
-					wrestlerHeadshot3.sprite = GamePlaySession.instance.CheckCard(card5.CardNumber).headshotImage;
+					wrestlerName3.text = wrestler3.name;
+					wrestlerHeadshot3.sprite = GamePlaySession.instance.CheckCard(wrestler3.CardNumber).headshotImage;
 				}
 				
-				if(card6 != null)
+				if(wrestler4 != null)
 				{
-					wrestlerName4.text = card6.name;
-					wrestlerHeadshot4.sprite = GamePlaySession.instance.CheckCard(card6.CardNumber).headshotImage;
+					wrestlerName4.text = wrestler4.name;
+					wrestlerHeadshot4.sprite = GamePlaySession.instance.CheckCard(wrestler4.CardNumber).headshotImage;
 				}
 			}
 		}
