@@ -496,10 +496,8 @@ public class MicSpotCardObject : CardObject {
             if (ratings[x] <= wrestlers[x].micCurrent) {
                 ratings[x] = wrestlers[x].micCurrent;
             } else {
-                int tempMod = ratings[x] - wrestlers[x].micCurrent;
-                int tempsum = wrestlers[x].micCurrent - 1 - tempMod / 3;
-                
-                ratings[x] = tempsum;
+                int overRoll = ratings[x] - wrestlers[x].micCurrent;
+                ratings[x] = wrestlers[x].micCurrent - 1 - overRoll / 3;
             }
             wrestlerRatings[x] = ratings[x];
 
@@ -685,10 +683,8 @@ public class SkitCardObject : CardObject {
             if (ratings[x] <= wrestlers[x].popCurrent) {
                 ratings[x] = wrestlers[x].popCurrent;
             } else {
-                int tempMod = ratings[x] - wrestlers[x].popCurrent;
-                int tempsum = wrestlers[x].popCurrent - 1 - tempMod / 3;
-
-                ratings[x] = tempsum;
+                int overRoll = ratings[x] - wrestlers[x].popCurrent;
+                ratings[x] = wrestlers[x].popCurrent - 1 - overRoll / 3;
             }
             wrestlerRatings[x] = ratings[x];
 

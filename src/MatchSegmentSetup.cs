@@ -97,8 +97,6 @@ public class MatchSegmentSetup : SegmentSetup
     /// </summary>
     public override void CheckCardCompatibility(int index)
     {
-        SegmentObject myCurrentSegment = GamePlaySession.instance.myShows[this.segmentDisplay.showSetup.currentWeek.showID].segments[this.segmentDisplay.segmentID];
-
         int cardA = 0;
         int cardB = 0;
 

@@ -156,8 +156,6 @@ public class MicSpotSegmentSetup : SegmentSetup
     /// </summary>
     public override void CheckCardCompatibility(int index)
     {
-        SegmentObject myCurrentSegment = GamePlaySession.instance.myShows[this.segmentDisplay.showSetup.currentWeek.showID].segments[this.segmentDisplay.segmentID];
-
         Debug.Log("Cards Count = " + this.cards.Length.ToString());
         int wrestlerIndex1 = 1;
         int wrestlerIndex2 = 2;

@@ -159,8 +159,6 @@ public class SkitSegmentSetup : SegmentSetup
 	public override void CheckCardCompatibility(int index)
 	{
 		//Check if card is compatible with the segment.
-		SegmentObject segment = GamePlaySession.instance.myShows[segmentDisplay.showSetup.currentWeek.showID].segments[segmentDisplay.segmentID];
-		
 		Debug.Log("Cards Count = "+cards.Length);
 		
 		int WrestlerOne = 1;

@@ -114,8 +114,6 @@ public class TagMatchSegmentSetup : SegmentSetup
 	public override void CheckCardCompatibility(int index)
 	{
 		//Check if card is compatible with the segment.
-		SegmentObject segment = GamePlaySession.instance.myShows[segmentDisplay.showSetup.currentWeek.showID].segments[segmentDisplay.segmentID];
-		
 		//This check vice the switch below determines exactly what is being changed in
 		//relation to this card and what the possible ramifications are from a compatibility
 		//perspective.
