@@ -219,11 +219,11 @@ public class MicSpotSegmentSetup : SegmentSetup
                     else
                     {
                         //Destroy the card at index A;
-                        cards[1] = null;
-                        cards[2] = null;
-                        cards[3] = null;
-                        cards[4] = null;
-                        cards[5] = null;
+                        cards[wrestlerIndex1] = null;
+                        cards[wrestlerIndex2] = null;
+                        cards[wrestlerIndex3] = null;
+                        cards[wrestlerIndex4] = null;
+                        cards[wrestlerIndex5] = null;
                     }
 
                     //Refresh data
