@@ -442,9 +442,9 @@ public class StorePage : MonoBehaviour {
 		CountCards();
 		
 		string rarity = string.Empty;
-		bool redo = true;
+		bool rarityFound = true;
 		do {
-			redo = true;
+			rarityFound = true;
 
 			int gamble = UnityEngine.Random.Range(1, 20);
 		
@@ -489,11 +489,11 @@ public class StorePage : MonoBehaviour {
 					if (rareCardCount == 0 && hasRare){
 						if (GamePlaySession.instance.storeCards.Count < 2){
 							//Keep searching for a second highest rarity
-							redo = false;
+							rarityFound = false;
 						} else {
 							if (uncommonCardCount > 0){
 								//Already have some rare, see if you can level up to uncommon
-								redo = false;
+								rarityFound = false;
 							}
 						}
 					}
@@ -504,10 +504,10 @@ public class StorePage : MonoBehaviour {
 						if (uncommonCardCount == 0 && hasUncommon){
 							if (GamePlaySession.instance.storeCards.Count < 2){
 								//Keep searching for a second highest rarity
-								redo = false;
+								rarityFound = false;
 							} else {
 								if (rareCardCount > 0){
-									redo = false;
+									rarityFound = false;
 								}
 							}
 						}
@@ -516,17 +516,17 @@ public class StorePage : MonoBehaviour {
 						rarity = "Common";
 						
 						if (GamePlaySession.instance.storeCards.Count == 2 && !hasUncommon && !hasRare){
-							redo = false;
+							rarityFound = false;
 							//Keep searching for a second highest rarity
 						}
 						
 						if (commonCardCount == 0 && hasCommon){
-							redo = false;
+							rarityFound = false;
 						}
 					}
 				}
 			}
-		} while (!redo);
+		} while (!rarityFound);
 
 		switch (rarity){
 		case "Common":
