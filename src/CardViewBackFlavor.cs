@@ -36,8 +36,8 @@ public class CardViewBackFlavor : CardViewBack
         if (wrestler1Sprite)
         {
             GameSetupItems items = GamePlaySession.instance.GSI;
-            // CardA is used as an index into the wrestler list, so it must lie within that list's
-            // range.
+            // CardA is looked up by card number among the wrestlers, so it must be a wrestler's
+            // card number.
             WrestlerCardObject wrestler = (WrestlerCardObject)items.wrestlers.cards[flavorCard.unlockRequirements.CardA].Clone();
             wrestler1Sprite.sprite = wrestler.logoImage;
         }
